@@ -184,12 +184,9 @@ public class HealthTopDown : MonoBehaviour {
         if (col.gameObject.tag == "PowerUps" && Time.time > lastPowerUpTime + repeatPowerUpPeriod)
         {
             noise3.Play();
-            // This heart is shown before the full check, so at health 7 hearts[7] is read and
-            // needs an eighth element.
-            hearts[health].SetActive(true);
-
             if (health != 7)
             {
+                hearts[health].SetActive(true);
                 health = health + 1;
                 lastPowerUpTime = Time.time;
             }

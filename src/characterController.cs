@@ -448,6 +448,11 @@ public class characterController : MonoBehaviour {
 			anim.SetBool("Damage", true);
 			myRigidbody2D.gravityScale = gravityStore;
 		}
+
+		if (other.transform.tag == "Ladder")
+		{
+			onLadder = true;
+		}
 	}
 
 	void OnTriggerExit2D(Collider2D other)
@@ -467,6 +472,7 @@ public class characterController : MonoBehaviour {
 		if (other.transform.tag == "Ladder")
 		{
 			 walkSpeed = walkSpeedStore;
+			 onLadder = false;
 		}
 
 
