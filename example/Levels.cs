@@ -46,7 +46,7 @@ public static class Levels
         control.groundCheck = feet.transform;
         control.whatIsGround.value = 1 << ground.layer;
         control.knockback = 10;
-        control.climbSpeed = 0.1f;
+        control.climbSpeed = 5;
         control.climbSpeedH = 5;
         var health = player.AddComponent<HealthManager>();
         health.repeatDamagePeriod = 1;

@@ -46,7 +46,7 @@ public class CharacterCreation : MonoBehaviour {
 		
 		// The 0.5 axis threshold and half-second wait stop a held stick from stepping through
 		// several models at once.
-		if (Hmove > 0.5 && Time.time > lastToggleTime + 0.5) {
+		if (Hmove > 0.5 && Time.time > lastToggleTime + 0.5 && selectionIndex < count - 1) {
 			if (selectionIndex >= count - 1){
 				return;
 			}
@@ -63,7 +63,7 @@ public class CharacterCreation : MonoBehaviour {
 
 		}
 		
-		if (Hmove < -0.5 && Time.time > lastToggleTime + 0.5) {
+		if (Hmove < -0.5 && Time.time > lastToggleTime + 0.5 && selectionIndex > 0) {
 			if (selectionIndex < 1){
 				return;
 			}

@@ -90,6 +90,7 @@ public class HealthManager : MonoBehaviour {
 		ammoRounds = gameStats.Instance.ammoRounds;
 		killCount = gameStats.Instance.killCount;
 		coinCount = gameStats.Instance.coinCount;
+		keyCount = gameStats.Instance.keyCount;
 		
 		coinCountText = GameObject.FindGameObjectWithTag("CoinCount").GetComponent<Text>();
 		killCountText = GameObject.FindGameObjectWithTag("KillsCount").GetComponent<Text>();

@@ -85,8 +85,8 @@ public class HealthManagerEnemy : MonoBehaviour {
             audioExplode.PlayOneShot(impact, 1F);
             deathTime = Time.time;
             Instantiate(explosion, transform.position, transform.rotation);
-            // Writes local+1 back to the shared instance; if two enemies die before either reads
-            // again, one kill is lost.
+            // Adds to the shared count as it stands now, so two deaths in one step both count.
+            killCount = gameStats.Instance.killCount;
             killCount += 1;
             gameStats.Instance.killCount = killCount;
             Destroy(gameObject);
@@ -132,6 +132,7 @@ public class HealthManagerEnemy : MonoBehaviour {
             audioExplode.PlayOneShot(impact, 1F);
             deathTime = Time.time;
             Instantiate(explosion, transform.position, transform.rotation);
+            killCount = gameStats.Instance.killCount;
             killCount += 1;
             gameStats.Instance.killCount = killCount;
             Destroy(gameObject);

@@ -53,6 +53,7 @@ public class HealthManagerStarFighter : MonoBehaviour {
         
         killCount = gameStats.Instance.killCount;
         coinCount = gameStats.Instance.coinCount;
+        keyCount = gameStats.Instance.keyCount;
         
         livesText.text = lives.ToString();
         coinCountText.text = coinCount.ToString();
@@ -154,6 +155,7 @@ public class HealthManagerStarFighter : MonoBehaviour {
             gameStats.Instance.lives = lives;
             Destroy(gameObject);
             Application.LoadLevel(thisLevel); 
+            enabled = false;
         }
     }
 
@@ -258,6 +260,7 @@ public class HealthManagerStarFighter : MonoBehaviour {
             gameStats.Instance.lives = lives;
             Destroy(gameObject);
             Application.LoadLevel(thisLevel);
+            enabled = false;
         }
         
     }

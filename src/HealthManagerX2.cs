@@ -76,6 +76,7 @@ public class HealthManagerX2 : MonoBehaviour {
         
         killCount = gameStats.Instance.killCount;
         coinCount = gameStats.Instance.coinCount;
+        keyCount = gameStats.Instance.keyCount;
         livesText.text = lives.ToString();
         coinCountText.text = coinCount.ToString();
         killCountText.text = killCount.ToString();

@@ -74,6 +74,7 @@ public class HealthTopDown : MonoBehaviour {
         
         killCount = gameStats.Instance.killCount;
         coinCount = gameStats.Instance.coinCount;
+        keyCount = gameStats.Instance.keyCount;
         chicken = gameStats.Instance.chicken;
 
         coinCountText = GameObject.FindGameObjectWithTag("CoinCount").GetComponent<Text>();
@@ -127,6 +128,7 @@ public class HealthTopDown : MonoBehaviour {
             gameStats.Instance.lives = lives;
             Application.LoadLevel(thisLevel);
             playerControl.enabled = true;
+            enabled = false;
         }
 
         if (Time.time < lastHitTime + repeatDamagePeriod / 4)

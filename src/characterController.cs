@@ -19,6 +19,7 @@ public class characterController : MonoBehaviour {
 	public bool walking;
 	public float walkSpeedStore;
 	public bool onMovingPlatform;
+	public bool inWater;
 	public Transform groundCheck;
 	public int ammoRounds;
 	public bool hasAmmo;
@@ -214,7 +215,7 @@ public class characterController : MonoBehaviour {
 
 		if(onLadder == false)
 		{
-			myRigidbody2D.gravityScale = gravityStore;
+			myRigidbody2D.gravityScale = inWater ? 0 : gravityStore;
 			climbing = false;
 			anim.SetBool("onLadder", false);
 		}
@@ -277,16 +278,15 @@ public class characterController : MonoBehaviour {
 		if (climbing == true && vMove > 0.1)
 		{
 			anim.SetBool("climbing", true);
-			// Moves by climbSpeed every frame, not scaled by time, so the climb rate depends on
-			// frame rate.
-			transform.Translate(0f, climbSpeed, 0f);
+			// Moves climbSpeed units a second, whatever the frame rate.
+			transform.Translate(0f, climbSpeed * Time.deltaTime, 0f);
 
 		}
 
 		if (climbing == true && vMove < -0.1)
 		{
 			anim.SetBool("climbing", true);
-			transform.Translate(0f, -climbSpeed, 0f);
+			transform.Translate(0f, -climbSpeed * Time.deltaTime, 0f);
 
 		}
 
@@ -439,6 +439,7 @@ public class characterController : MonoBehaviour {
 			// Gravity is off in water and restored on exit; the same sound plays on entry and on
 			// exit.
 			myRigidbody2D.gravityScale = 0;
+			inWater = true;
 		
 			noise1.Play();
 		}
@@ -466,6 +467,7 @@ public class characterController : MonoBehaviour {
 		if (other.transform.tag == "Water")
 		{
 			myRigidbody2D.gravityScale = gravityStore;
+			inWater = false;
 			noise1.Play();
 		}
 

@@ -36,13 +36,13 @@ public class PlatformerTests
         play.Run("trigger Player Ladder", "axis Vertical 1", "wait 0.1");
         Assert.True(Control.climbing);
         Assert.Equal(0, Body.gravityScale);
-        Assert.True(Play.Object("Player").transform.position.y > 0.3f);
+        Assert.Equal(5 * 0.1f, Play.Object("Player").transform.position.y, 3);
 
         play.Run("leave Player Ladder", "axis Vertical 0", "wait 0.02");
         Assert.False(Control.onLadder);
         Assert.Equal(1, Body.gravityScale);
 
-        play.Run("trigger Player Water");
+        play.Run("trigger Player Water", "wait 0.02");
         Assert.Equal(0, Body.gravityScale);
         play.Run("leave Player Water");
         Assert.Equal(1, Body.gravityScale);
@@ -93,6 +93,9 @@ public class PlatformerTests
         play.Run("wait 1", "collide Player OneUp");
         Assert.Equal(4, gameStats.Instance.lives);
         Assert.Equal("4", Hud("LivesCount"));
+
+        play.Run("trigger Player Killzone", "wait 1.1", "trigger Player Key");
+        Assert.Equal(2, gameStats.Instance.keyCount);
     }
 
     [Fact]

@@ -12,10 +12,11 @@ public class VariantTests
         Assert.Equal(6, Play.Get<HealthManagerX2>("Player").health);
         Assert.False(Play.Object("Heart7").activeSelf);
 
-        play.Run("trigger Player Killzone", "wait 0.02");
+        play.Run("trigger Player Key", "trigger Player Killzone", "wait 0.02", "trigger Player Key");
         Assert.Equal(2, play.Loads("X2"));
         Assert.Equal(2, gameStats.Instance.lives);
         Assert.Equal("2", Play.Get<UnityEngine.UI.Text>("livesText").text);
+        Assert.Equal(2, gameStats.Instance.keyCount);
     }
 
     [Fact]
@@ -37,9 +38,14 @@ public class VariantTests
         Assert.True(health.takingDamage);
         Assert.False(Play.Object("Heart7").activeSelf);
 
-        play.Run("trigger Player Killzone");
+        play.Run("trigger Player Key", "trigger Player Killzone", "trigger Player Key");
         Assert.Equal(2, play.Loads("StarFighter"));
         Assert.Equal(2, gameStats.Instance.lives);
+        Assert.Equal(2, gameStats.Instance.keyCount);
+
+        play.Run("wait 1", "set Player HealthManagerStarFighter.health 1", "collide Player Hazard");
+        Assert.Equal(3, play.Loads("StarFighter"));
+        Assert.Equal(1, gameStats.Instance.lives);
     }
 
     [Fact]
@@ -49,9 +55,12 @@ public class VariantTests
         play.Run("collide Player Hazard");
         Assert.Equal(6, Play.Get<HealthTopDown>("Player").health);
 
-        play.Run("wait 1", "set Player HealthTopDown.health 1", "collide Player DangerousEnemy", "wait 1.1");
+        play.Run("trigger Player Key", "wait 1", "set Player HealthTopDown.health 1", "collide Player DangerousEnemy", "wait 1.1");
         Assert.Equal(2, play.Loads("TopDown"));
         Assert.Equal(2, gameStats.Instance.lives);
+
+        play.Run("trigger Player Key");
+        Assert.Equal(2, gameStats.Instance.keyCount);
     }
 
     [Fact]
