@@ -244,7 +244,7 @@ public class HealthManagerX2 : MonoBehaviour {
             hearts[health].SetActive(false);
             noise2.Play();
             lastHitTime = Time.time;
-            damagePoint = (Vector2)col.transform.position;
+            damagePoint = col.transform.position;
         }
         // A stompable enemy only plays a sound; the damage comes from the enemy side.
         if (col.gameObject.tag == "StompableEnemy" && Time.time > lastHitTime + repeatDamagePeriod)
