@@ -24,8 +24,7 @@ public class bouncyBlock : MonoBehaviour {
 	{
 		if (other.gameObject.tag == "PlayerFeet")
 		{
-			AudioSource audio = gameObject.GetComponent<AudioSource>();
-			audio.Play();
+			gameObject.GetComponent<AudioSource>().Play();
 		}
 	}
 }
