@@ -205,14 +205,7 @@ public class HealthManager : MonoBehaviour {
 		// A blue rupee is worth eight coins.
 		if (col.gameObject.tag == "BlueRupee") {
 			noise4.Play();
-			coinCount += 1;
-			coinCount += 1;
-			coinCount += 1;
-			coinCount += 1;
-			coinCount += 1;
-			coinCount += 1;
-			coinCount += 1;
-			coinCount += 1;
+			coinCount += 8;
 			
 			coinCountText.text = coinCount.ToString();
 			gameStats.Instance.coinCount = coinCount;
